@@ -1,0 +1,100 @@
+// The scene table: each of the game's three scenes built the way its scene file fills the scripts'
+// fields. Art and prefabs are blank placeholders.
+using System;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        Engine.Scenes["Loading_Construction"] = () => new GameObject("Loading").AddComponent<Loading>();
+        Engine.Scenes["MainMenu"] = BuildMainMenu;
+        Engine.Scenes["GamePlay"] = BuildGamePlay;
+    }
+
+    static void BuildMainMenu()
+    {
+        MainMenu menu = Fill(new GameObject("MainMenu").AddComponent<MainMenu>(), ("LevelButtons", 13));
+        foreach (Button button in menu.LevelButtons)
+        {
+            button.enabled = false;
+            new GameObject("Image").transform.parent = button.transform;
+        }
+        menu.sound.gameObject.AddComponent<Image>();
+    }
+
+    static void BuildGamePlay()
+    {
+        PlayUI ui = Fill(new GameObject("PlayUI").AddComponent<PlayUI>(), ("StationSound", 3), ("BackGroundMusics", 2), ("FirstLeaderPickL3Fr", 2), ("blocksOffLevel3", 2), ("SnowTex", 3), ("ForestTex", 3));
+        foreach (GameObject vehicle in new[] { ui.Truck, ui.Rolller, ui.TowTruck, ui.TowTruck2 })
+        {
+            vehicle.AddComponent<RCCCarControllerV2>();
+            vehicle.AddComponent<RCCCarCameraConfig>();
+        }
+        ui.RccCamera.AddComponent<RCCCarCamera>();
+        ui.RccCamera.SetActive(true);
+        ui.trn.terrainData = new TerrainData();
+        ui.PlayPanel.SetActive(true);
+        ui.GameControl.SetActive(true);
+        new GameObject("CockpitCam").AddComponent<Camera>();
+        new GameObject("OrbitCam").AddComponent<Camera>().enabled = false;
+        new GameObject("PassengerViewCam").AddComponent<Camera>().enabled = false;
+        new GameObject("Directional Light").AddComponent<Light>();
+        Text timesUp = new GameObject("TimesUpText").AddComponent<Text>();
+        timesUp.enabled = false;
+        timesUp.transform.parent = ui.LevelFailPanel.transform;
+        Fill(ui.LevelOneCity.AddComponent<Level1City>());
+        Fill(ui.LevelOne.AddComponent<GeberatePoint>());
+        Fill(ui.LevelOneSnow.AddComponent<Level1Snow>());
+        Fill(ui.LevelTwos.AddComponent<Level2RollerWork>());
+    }
+
+    /// <summary>
+    /// Fills each unset public field of a script with a new object named after the field: a GameObject
+    /// starts inactive, a component field gets an object carrying that component, an asset is a blank
+    /// placeholder, and an array gets the length given for it, else none.
+    /// </summary>
+    static T Fill<T>(T script, params (string field, int length)[] lengths) where T : Component
+    {
+        foreach (FieldInfo field in script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(f => f.GetValue(script) == null))
+        {
+            Type type = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType;
+            if (!field.FieldType.IsArray)
+            {
+                field.SetValue(script, Make(type, field.Name));
+                continue;
+            }
+            Array array = Array.CreateInstance(type, lengths.Where(l => l.field == field.Name).Select(l => l.length).FirstOrDefault());
+            for (int i = 0; i < array.Length; i++)
+            {
+                array.SetValue(Make(type, field.Name + i), i);
+            }
+            field.SetValue(script, array);
+        }
+        return script;
+    }
+
+    static UnityEngine.Object Make(Type type, string name)
+    {
+        if (type == typeof(GameObject))
+        {
+            GameObject placeholder = new GameObject(name);
+            placeholder.SetActive(false);
+            return placeholder;
+        }
+        if (type == typeof(Transform))
+        {
+            return new GameObject(name).transform;
+        }
+        if (typeof(Component).IsAssignableFrom(type))
+        {
+            return new GameObject(name).AddComponent(type);
+        }
+        UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
+        asset.name = name;
+        return asset;
+    }
+}

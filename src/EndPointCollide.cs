@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class EndPointCollide : MonoBehaviour
+{
+    /// <summary>
+    /// Set by PlayUI once the snow roller is out.
+    /// </summary>
+    public static bool flag;
+}
