@@ -77,21 +77,17 @@ public static class Scenes
         return script;
     }
 
+    /// <summary>
+    /// A scene object stands at a place of its own, a step along x from the one made before it.
+    /// </summary>
     static UnityEngine.Object Make(Type type, string name)
     {
-        if (type == typeof(GameObject))
+        if (typeof(Component).IsAssignableFrom(type) || type == typeof(GameObject))
         {
             GameObject placeholder = new GameObject(name);
-            placeholder.SetActive(false);
-            return placeholder;
-        }
-        if (type == typeof(Transform))
-        {
-            return new GameObject(name).transform;
-        }
-        if (typeof(Component).IsAssignableFrom(type))
-        {
-            return new GameObject(name).AddComponent(type);
+            placeholder.transform.position = new Vector3(Engine.Objects.Count, 0, 0);
+            placeholder.SetActive(type != typeof(GameObject));
+            return type == typeof(GameObject) ? placeholder : type == typeof(Transform) ? placeholder.transform : placeholder.AddComponent(type);
         }
         UnityEngine.Object asset = (UnityEngine.Object)Activator.CreateInstance(type);
         asset.name = name;

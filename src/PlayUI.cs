@@ -433,8 +433,10 @@ public class PlayUI : MonoBehaviour
             PassingTrain2.SetActive(true);
             Instantiate(Resources.Load("LevelSixThings"));
             SetStationSound(5);
-            // Only these timed levels set time. TimeLeft is not started anywhere in this class.
+            // Only these timed levels set time, and start its countdown and the instruction panel.
             time = 130;
+            StartCoroutine(TimeLeft());
+            StartCoroutine(WaitForInstructionPanel());
         }
         else if (PlayerPrefs.GetInt("Level") == 7 || PlayerPrefs.GetInt("Level") == 13)//LevelSeven
         {
@@ -449,6 +451,8 @@ public class PlayUI : MonoBehaviour
             }
             SetStationSound(2);
             time = 150;
+            StartCoroutine(TimeLeft());
+            StartCoroutine(WaitForInstructionPanel());
         }
 
         else if (PlayerPrefs.GetInt("Level") == 12 || PlayerPrefs.GetInt("Level") == 15)//LevelEight
@@ -461,6 +465,8 @@ public class PlayUI : MonoBehaviour
             Instantiate(Resources.Load("LevelEightThings"));
             SetStationSound(1);
             time = 150;
+            StartCoroutine(TimeLeft());
+            StartCoroutine(WaitForInstructionPanel());
         }       
         // Music is chosen for every level, after all scene objects are enabled.
         SetBgMusic();
@@ -476,8 +482,8 @@ public class PlayUI : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the play UI and instructions 5 seconds after it starts, in scaled time. It is never
-    /// started in this class.
+    /// Shows the play UI and instructions 5 seconds after it starts, in scaled time. Awake starts it
+    /// in the timed levels.
     /// </summary>
     IEnumerator WaitForInstructionPanel()
     {
