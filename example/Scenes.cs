@@ -50,6 +50,34 @@ public static class Scenes
         Fill(ui.LevelOne.AddComponent<GeberatePoint>());
         Fill(ui.LevelOneSnow.AddComponent<Level1Snow>());
         Fill(ui.LevelTwos.AddComponent<Level2RollerWork>());
+        BuildTrackLaying(ui);
+    }
+
+    /// <summary>
+    /// Level5 with its crane on the tow truck: the hook and the lift ride on the crane's cylinder.
+    /// </summary>
+    static void BuildTrackLaying(PlayUI ui)
+    {
+        Level5 track = new GameObject("Level5").AddComponent<Level5>();
+        track.liftcontrol = ui.LiftControl;
+        Fill(track, ("Blink", 4), ("Hitcheck", 4), ("TrailTrack", 4), ("TruckTrack", 4), ("DesertBlink", 4), ("DesertHitcheck", 4), ("DesertTrailTrack", 4));
+        track.TowTruckCamera.AddComponent<Animator>();
+        track.TowTruckCylinder.AddComponent<Animation>();
+        track.TowTruckCylinder.transform.parent = ui.TowTruck.transform;
+        track.TowTruckCylinder.SetActive(true);
+        track.hook.transform.parent = track.TowTruckCylinder.transform;
+        track.hook.transform.position = track.hookPos.transform.position;
+        track.hook.SetActive(true);
+        HookForward hook = Fill(track.hook.AddComponent<HookForward>());
+        hook.ExtraPoint.position = track.hookPos.transform.position + new Vector3(0, 0, 2);
+        hook.speed = 1;
+        UpDownRailTrack lift = Fill(new GameObject("Lift").AddComponent<UpDownRailTrack>());
+        lift.transform.parent = track.TowTruckCylinder.transform;
+        lift.TopPoint.position = new Vector3(0, 1, 0);
+        lift.speed = 1;
+        Fill(new GameObject("GameManager").AddComponent<GameManager>());
+        new GameObject("TimeControl").AddComponent<TimeControl>().TimeText = ui.TimeText;
+        new GameObject("Train").AddComponent<TrainMove>().speed = 5;
     }
 
     /// <summary>

@@ -256,10 +256,12 @@ public class Level5 : MonoBehaviour
                 // holds the same value.
                 DesertHitcheck[rightT].gameObject.SetActive(true);
             }
-            // The city markers are also switched on in the desert level, because this line sits
-            // outside the desert check.
-            Blink[i].gameObject.SetActive(true);
-            Hitcheck[rightT].gameObject.SetActive(true);
+            else
+            {
+                // The city markers are switched on only outside the desert level.
+                Blink[i].gameObject.SetActive(true);
+                Hitcheck[rightT].gameObject.SetActive(true);
+            }
 
         }
         else
