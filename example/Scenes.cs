@@ -40,17 +40,44 @@ public static class Scenes
         ui.PlayPanel.SetActive(true);
         ui.GameControl.SetActive(true);
         new GameObject("CockpitCam").AddComponent<Camera>();
-        new GameObject("OrbitCam").AddComponent<Camera>().enabled = false;
+        GameObject orbit = new GameObject("OrbitCam");
+        orbit.AddComponent<Camera>().enabled = false;
+        orbit.AddComponent<OrbitCamera>().target = ui.Truck.transform;
         new GameObject("PassengerViewCam").AddComponent<Camera>().enabled = false;
         new GameObject("Directional Light").AddComponent<Light>();
         Text timesUp = new GameObject("TimesUpText").AddComponent<Text>();
         timesUp.enabled = false;
         timesUp.transform.parent = ui.LevelFailPanel.transform;
-        Fill(ui.LevelOneCity.AddComponent<Level1City>());
-        Fill(ui.LevelOne.AddComponent<GeberatePoint>());
-        Fill(ui.LevelOneSnow.AddComponent<Level1Snow>());
-        Fill(ui.LevelTwos.AddComponent<Level2RollerWork>());
+        foreach (Lvl2ManageForestAgain manager in new Lvl2ManageForestAgain[] { ui.LevelOneCity.AddComponent<Level1City>(), ui.LevelOne.AddComponent<GeberatePoint>(), ui.LevelOneSnow.AddComponent<Level1Snow>(), ui.LevelTwos.AddComponent<Level2RollerWork>() })
+        {
+            Fill(manager, ("Tex", 1), ("Concrete", 3));
+            foreach (GameObject piece in manager.Concrete)
+            {
+                piece.AddComponent<Renderer>().materials = new[] { new Material { name = "Concrete" } };
+            }
+        }
         BuildTrackLaying(ui);
+        BuildSceneComponents(ui);
+    }
+
+    /// <summary>
+    /// The crawler, the frame counter, a passenger at station five and a tyre that follows another.
+    /// </summary>
+    static void BuildSceneComponents(PlayUI ui)
+    {
+        ui.Crawler.tag = "Pickup";
+        ui.Crawler.AddComponent<MoveCrawler>();
+        Fill(new GameObject("FPSDisplay").AddComponent<FPSDisplay>());
+        GameObject passenger = new GameObject("Passenger");
+        passenger.transform.parent = ui.TrainStationFive.transform;
+        passenger.AddComponent<MaleMoveTowardsTrain>();
+        GameObject stop = new GameObject("Wp2");
+        stop.transform.parent = ui.TrainStationFive.transform;
+        stop.transform.position = new Vector3(0, 0, 3);
+        GameObject rearTyre = new GameObject("RearTyre");
+        GameObject frontTyre = new GameObject("FrontTyre");
+        rearTyre.transform.parent = frontTyre.transform.parent = ui.Truck.transform;
+        frontTyre.AddComponent<ParentTyre>().SetParentTyre = rearTyre;
     }
 
     /// <summary>

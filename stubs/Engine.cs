@@ -61,24 +61,7 @@ namespace UnityEngine
             Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             time += Time.deltaTime;
-            List<MonoBehaviour> fresh;
-            do
-            {
-                while ((fresh = Behaviours().Where(b => !b.awoken).ToList()).Count > 0)
-                {
-                    foreach (MonoBehaviour b in fresh.Where(b => b.gameObject.activeInHierarchy))
-                    {
-                        b.awoken = true;
-                        Call(b, "Awake");
-                    }
-                }
-                fresh = Behaviours().Where(b => b.enabled && !b.started).ToList();
-                foreach (MonoBehaviour b in fresh.Where(b => b.enabled && b.gameObject.activeInHierarchy))
-                {
-                    b.started = true;
-                    Call(b, "Start");
-                }
-            } while (fresh.Count > 0);
+            Wake();
             Send("FixedUpdate");
             Send("Update");
             foreach (Timer timer in timers.Where(t => t.due <= time + Tolerance && t.frame < frame).OrderBy(t => t.due).ToList())
@@ -109,8 +92,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Drops every object of the loaded scene, with its Invokes and coroutines, and runs the builder of
-        /// that name: at the end of the frame, or at once outside a frame.
+        /// Drops every object of the loaded scene, with its Invokes and coroutines, runs the builder of that
+        /// name and wakes its behaviours: at the end of the frame, or at once outside a frame.
         /// </summary>
         internal static void LoadLevel(string scene)
         {
@@ -151,7 +134,9 @@ namespace UnityEngine
             LoadedScene = scene;
             if (scene != null)
             {
+                // As in Unity, the loaded scene is awake before any frame or input reaches it.
                 Scenes[scene]();
+                Wake();
             }
         }
 
@@ -171,6 +156,32 @@ namespace UnityEngine
             {
                 Remove(child);
             }
+        }
+
+        /// <summary>
+        /// Awake on each behaviour whose object is newly active in the hierarchy, then Start on those that
+        /// are enabled, until none is new.
+        /// </summary>
+        static void Wake()
+        {
+            List<MonoBehaviour> fresh;
+            do
+            {
+                while ((fresh = Behaviours().Where(b => !b.awoken).ToList()).Count > 0)
+                {
+                    foreach (MonoBehaviour b in fresh.Where(b => b.gameObject.activeInHierarchy))
+                    {
+                        b.awoken = true;
+                        Call(b, "Awake");
+                    }
+                }
+                fresh = Behaviours().Where(b => b.enabled && !b.started).ToList();
+                foreach (MonoBehaviour b in fresh.Where(b => b.enabled && b.gameObject.activeInHierarchy))
+                {
+                    b.started = true;
+                    Call(b, "Start");
+                }
+            } while (fresh.Count > 0);
         }
 
         static List<MonoBehaviour> Behaviours()

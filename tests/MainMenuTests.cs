@@ -62,7 +62,9 @@ public class MainMenuTests : GameTest
     [Fact]
     public void PlaySwapsTheMenuForTheEnvironmentsAndRemovesBanners()
     {
-        MainMenu menu = OpenMenu();
+        Application.LoadLevel("Loading_Construction");
+        Wait(5);
+        MainMenu menu = GameObject.Find("MainMenu").GetComponent<MainMenu>();
         ShowBanners("large", "small", "small1");
         Do("MainMenu.OnPlayClick");
         Assert.False(menu.MainMenuPanel.activeSelf);
