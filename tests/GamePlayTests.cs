@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -37,19 +36,8 @@ public class GamePlayTests : GameTest
     [InlineData(12, 1, "CitySky", null, "TrainStationOne TrackOne PassingTrain LevelEightThings(Clone)")]
     public void LevelSetupShowsTheLevelAndFollowsItsVehicle(int level, int environment, string sky, string followed, string shown)
     {
-        StringWriter log = new StringWriter();
-        TextWriter error = System.Console.Error;
-        System.Console.SetError(log);
-        PlayUI ui;
-        try
-        {
-            ui = Play(level, environment);
-        }
-        finally
-        {
-            System.Console.SetError(error);
-        }
-        Assert.DoesNotContain("Exception", log.ToString());
+        PlayUI ui = null;
+        Assert.DoesNotContain("Exception", Logged(() => ui = Play(level, environment)));
         Assert.Equal(sky, RenderSettings.skybox.name);
         foreach (string name in shown.Split(' '))
         {

@@ -38,6 +38,25 @@ public abstract class GameTest
         Do("wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
+    /// <summary>
+    /// The engine's log (standard error) while the play runs.
+    /// </summary>
+    protected static string Logged(System.Action play)
+    {
+        System.IO.StringWriter log = new System.IO.StringWriter();
+        System.IO.TextWriter error = System.Console.Error;
+        System.Console.SetError(log);
+        try
+        {
+            play();
+        }
+        finally
+        {
+            System.Console.SetError(error);
+        }
+        return log.ToString();
+    }
+
     protected static void ShowBanners(params string[] names)
     {
         foreach (string name in names)

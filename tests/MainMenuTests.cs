@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -135,18 +134,7 @@ public class MainMenuTests : GameTest
     public void RateUsAndMoreGamesOpenTheirStoreAddresses()
     {
         OpenMenu();
-        StringWriter log = new StringWriter();
-        TextWriter error = System.Console.Error;
-        System.Console.SetError(log);
-        try
-        {
-            Do("MainMenu.OnRateUsClick", "MainMenu.MoreGames");
-        }
-        finally
-        {
-            System.Console.SetError(error);
-        }
-        string[] lines = log.ToString().Split('\n');
+        string[] lines = Logged(() => Do("MainMenu.OnRateUsClick", "MainMenu.MoreGames")).Split('\n');
         Assert.Contains(lines, l => l.StartsWith("OpenURL market://details?id="));
         Assert.Contains(lines, l => l.StartsWith("OpenURL https://play.google.com/store/apps/developer?id="));
     }
