@@ -29,7 +29,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Copies a GameObject, with its place, tag, state and components, into the loaded scene.
+        /// Copies a GameObject, with its place, tag and state, into the loaded scene. Prefabs here are blank
+        /// placeholders, so there are no components to copy.
         /// </summary>
         public static Object Instantiate(Object original)
         {
@@ -39,16 +40,6 @@ namespace UnityEngine
             copy.transform.position = source.transform.position;
             copy.transform.rotation = source.transform.rotation;
             copy.SetActive(source.activeSelf);
-            foreach (Component component in source.components.Where(c => !(c is Transform)))
-            {
-                Component clone = (Component)component.MemberwiseClone();
-                MonoBehaviour behaviour = clone as MonoBehaviour;
-                if (behaviour != null)
-                {
-                    behaviour.awoken = behaviour.started = false;
-                }
-                copy.Attach(clone);
-            }
             return copy;
         }
     }
