@@ -27,7 +27,9 @@ public static class Host
     /// <summary>
     /// Carries out one typed line: "wait S" runs S seconds of frames; "drag X Y" is a one-finger touch
     /// that moves by (X, Y) for one frame; "Class.Method" or "Class.Method n" calls that public method
-    /// on the active component of that class, then runs one frame. False when the line matches none.
+    /// on the active component of that class, then runs one frame; "Class.Field value" sets that public
+    /// static field to the int or true/false, as a collider or trigger script does, then runs one frame.
+    /// False when the line matches none.
     /// </summary>
     public static bool Execute(string line)
     {
@@ -52,6 +54,15 @@ public static class Host
         string[] names = words.Length == 0 ? new string[0] : words[0].Split('.');
         Type type = names.Length == 2 ? typeof(PlayUI).Assembly.GetType(names[0]) : null;
         MethodInfo method = type == null ? null : type.GetMethod(names[1], BindingFlags.Public | BindingFlags.Instance);
+        FieldInfo flag = type == null || words.Length != 2 ? null : type.GetField(names[1], BindingFlags.Public | BindingFlags.Static);
+        bool on = false;
+        object value = flag == null ? null : flag.FieldType == typeof(int) && int.TryParse(words[1], out n) ? n : flag.FieldType == typeof(bool) && bool.TryParse(words[1], out on) ? on : null;
+        if (value != null)
+        {
+            flag.SetValue(null, value);
+            Engine.RunFrame(Frame);
+            return true;
+        }
         MonoBehaviour target = type == null ? null : Engine.Objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent(type) as MonoBehaviour).FirstOrDefault(b => b != null && b.enabled);
         if (target == null || method == null || method.GetParameters().Length != words.Length - 1 || (words.Length == 2 && !int.TryParse(words[1], out n)))
         {

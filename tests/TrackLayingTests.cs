@@ -15,8 +15,8 @@ public class TrackLayingTests : GameTest
     /// </summary>
     static void Drop()
     {
-        Level5.RightTrailStatus = 1;
-        Wait(2.1);
+        Do("Level5.RightTrailStatus 1");
+        Wait(2.08);
     }
 
     [Fact]
@@ -27,8 +27,7 @@ public class TrackLayingTests : GameTest
         Assert.True(track.Hitcheck[0].activeSelf);
         for (int piece = 0; piece < 4; piece++)
         {
-            Level5.RightTrailStatus = 1;
-            Wait(0.02);
+            Do("Level5.RightTrailStatus 1");
             Assert.True(track.TrailTrack[piece].activeSelf);
             Assert.False(track.Blink[piece].activeSelf);
             Assert.False(track.Hitcheck[piece].activeSelf);
