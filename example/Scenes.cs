@@ -73,7 +73,7 @@ public static class Scenes
         passenger.AddComponent<MaleMoveTowardsTrain>();
         GameObject stop = new GameObject("Wp2");
         stop.transform.parent = ui.TrainStationFive.transform;
-        stop.transform.position = new Vector3(0, 0, 3);
+        stop.transform.position = new Vector3(1.8f, 0, 2.4f);
         GameObject rearTyre = new GameObject("RearTyre");
         GameObject frontTyre = new GameObject("FrontTyre");
         rearTyre.transform.parent = frontTyre.transform.parent = ui.Truck.transform;

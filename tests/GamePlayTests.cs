@@ -94,16 +94,20 @@ public class GamePlayTests : GameTest
         Assert.False(ui.GameControl.activeSelf);
     }
 
-    [Fact]
-    public void PauseHidesTheControlsAndStopsTimeAndResumeUndoesIt()
+    [Theory]
+    [InlineData(1, 0)]
+    [InlineData(5, 1)]
+    public void PauseHidesTheControlsAndStopsTimeAndResumeUndoesIt(int level, int towCamera)
     {
-        PlayUI ui = Play(1, 1);
-        Do("PlayUI.OnPlayClick", "PlayUI.OnPause");
+        PlayUI ui = Play(level, 1);
+        Do("PlayUI.OnPlayClick", "Level5.TowCameraStatus " + towCamera, "PlayUI.OnPause");
+        Assert.False(ui.LiftControl.activeSelf);
         Assert.False(ui.GameControl.activeSelf);
         Assert.False(ui.PlayPanel.activeSelf);
         Assert.True(ui.PausePanel.activeSelf);
         Assert.Equal(0, Time.timeScale);
         Do("PlayUI.OnResume");
+        Assert.Equal(towCamera == 1, ui.LiftControl.activeSelf);
         Assert.True(ui.GameControl.activeSelf);
         Assert.True(ui.PlayPanel.activeSelf);
         Assert.False(ui.PausePanel.activeSelf);
@@ -141,7 +145,7 @@ public class GamePlayTests : GameTest
     public void CameraViewCyclesCockpitOrbitPassengerAndBack()
     {
         Play(1, 1);
-        foreach (string view in new[] { "OrbitCam", "PassengerViewCam", "CockpitCam" })
+        foreach (string view in new[] { "OrbitCam", "PassengerViewCam", "CockpitCam", "OrbitCam" })
         {
             Do("PlayUI.OnChangeCamView");
             foreach (string camera in new[] { "CockpitCam", "OrbitCam", "PassengerViewCam" })
@@ -194,18 +198,21 @@ public class GamePlayTests : GameTest
         Assert.Equal(1, Time.timeScale);
     }
 
-    [Fact]
-    public void TimedLevelShowsItsPanelsAfterFiveSecondsAndEndsWhenTimeRunsOut()
+    [Theory]
+    [InlineData(6, 130, "StationFiveAnnouncement")]
+    [InlineData(7, 150, "StationTwoAnnouncement")]
+    [InlineData(12, 150, "StationOneAnnouncement")]
+    public void TimedLevelShowsItsPanelsAfterFiveSecondsAndEndsWhenTimeRunsOut(int level, int time, string announcement)
     {
-        PlayUI ui = Play(6, 1);
-        Assert.Contains(ui.StationFiveAnnouncement.clip, ui.StationSound);
+        PlayUI ui = Play(level, 1);
+        Assert.Contains(((AudioSource)typeof(PlayUI).GetField(announcement).GetValue(ui)).clip, ui.StationSound);
         Assert.False(ui.InstructionPanel.activeSelf);
         Wait(5);
         Assert.True(ui.InstructionPanel.activeSelf);
         Assert.True(ui.PlayPanel.activeSelf);
         Wait(1);
-        Assert.Equal("129", ui.TimeText.text);
-        Wait(128.8);
+        Assert.Equal((time - 1).ToString(), ui.TimeText.text);
+        Wait(time - 1.2);
         Assert.False(ui.LevelFailPanel.activeSelf);
         Wait(0.2);
         Assert.Equal("0", ui.TimeText.text);

@@ -56,8 +56,8 @@ public class SceneComponentTests : GameTest
         GamePlayTests.Play(6, 1);
         GameObject passenger = GameObject.Find("Passenger");
         Wait(1.5);
-        Assert.Equal(new Vector3(0, 0, 1.6f), passenger.transform.position);
-        Assert.Equal(new Vector3(0, 0, 3), passenger.transform.rotation * new Vector3(0, 0, 3));
+        Assert.Equal(new Vector3(0.96f, 0, 1.28f), passenger.transform.position);
+        Assert.Equal(new Vector3(1.8f, 0, 2.4f), passenger.transform.rotation * new Vector3(0, 0, 3));
         Wait(1.5);
         Assert.False(passenger);
         Assert.Null(GameObject.Find("Passenger"));

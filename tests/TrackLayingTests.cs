@@ -65,6 +65,8 @@ public class TrackLayingTests : GameTest
             Assert.False(track.Hitcheck[piece].activeSelf);
             Drop();
             Assert.True(track.DesertTrailTrack[piece].activeSelf);
+            Assert.Equal(piece == 0 || piece == 2, track.extraMoveButton.activeSelf);
+            track.extraMoveButton.SetActive(false);
         }
         Assert.True(track.cameraRound.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Level11"));
