@@ -146,6 +146,7 @@ public class MainMenu : MonoBehaviour
 		}
 		
 		if (PlayerPrefs.GetInt ("Level13") == 1) {
+			LevelButtons [12].enabled = true;
 			LevelButtons [12].transform.FindChild ("Image").gameObject.SetActive (false);
 		}
 		

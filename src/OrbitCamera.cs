@@ -41,7 +41,7 @@ public class OrbitCamera : MonoBehaviour
 										foreach (Touch t in Input.touches) {
 												int fingerID = t.fingerId;
 												bool IsFingerOverGameObject = EventSystem.current.IsPointerOverGameObject (fingerID);
-												if (!IsFingerOverGameObject) {
+												if (!IsFingerOverGameObject && fingerID == Input.GetTouch (0).fingerId) {
 														x += deltaPos.x * xSpeed * 0.02f;
 														y -= deltaPos.y * ySpeed * 0.02f;
 												}

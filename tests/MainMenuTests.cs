@@ -26,8 +26,7 @@ public class MainMenuTests : GameTest
         Assert.False(menu.LevelButtons[0].transform.FindChild("Image").gameObject.activeSelf);
         Assert.False(menu.LevelButtons[1].enabled);
         Assert.True(menu.LevelButtons[1].transform.FindChild("Image").gameObject.activeSelf);
-        // Level 13 loses its lock but its button is not enabled.
-        Assert.False(menu.LevelButtons[12].enabled);
+        Assert.True(menu.LevelButtons[12].enabled);
         Assert.False(menu.LevelButtons[12].transform.FindChild("Image").gameObject.activeSelf);
     }
 

@@ -38,6 +38,9 @@ public class SceneComponentTests : GameTest
         Do("drag 0 -100");
         Assert.Equal(80, camera.eulerAngles.x, 3);
         Assert.Equal(10 * Math.Sin(80 * Math.PI / 180), camera.position.y - target.y, 3);
+        Input.touches = new[] { new Touch { fingerId = 3, phase = TouchPhase.Moved, deltaPosition = new Vector2(1, 0) }, new Touch { fingerId = 4, phase = TouchPhase.Moved } };
+        Wait(0.02);
+        Assert.Equal(10, camera.eulerAngles.y, 3);
     }
 
     [Fact]
