@@ -51,7 +51,7 @@ public class GoogleMobileAdsManager : MonoBehaviour
     private bool SmallBannerOnceLoaded;
     private bool LargeBannerOnceLoaded;
     /// <summary>
-    /// Guards the once-only SDK initialization and full-screen ad requests.
+    /// Guards the once-only SDK initialization and rewarded video handlers.
     /// </summary>
     private bool IsAdsInitaize = false;
     public bool AdsDestroyed = false;
@@ -91,32 +91,42 @@ public class GoogleMobileAdsManager : MonoBehaviour
     }
     /// <summary>
     /// Can be called again later, for example when connectivity returns. SDK init and the
-    /// full-screen requests run once, while each banner is requested until it has loaded once.
-    /// Nothing happens offline or when AdsRemoved is 1.
+    /// rewarded video's handlers are set up once, even when AdsRemoved is 1, as rewarded videos
+    /// stay available. A full-screen ad whose load failed is requested again, and unless
+    /// AdsRemoved is 1 the interstitial and each banner are requested until they have loaded.
+    /// Nothing happens offline.
     /// </summary>
     public void CheckInternetAndRequestForBannersIfNotRequestedBefore()
     {
         if (Application.internetReachability != NetworkReachability.NotReachable)
         {
+            if (!IsAdsInitaize)
+            {
+                // Exceptions from SDK startup are swallowed so the requests below still run.
+                try
+                {
+                    InitUnityAds();
+                    MobileAds.Initialize(appID);
+                }
+                catch (System.Exception e)
+                {
+                }
+                RequestRewardBasedVideo();
+                // Set even if initialization threw, so init and the handlers are not set up again.
+                IsAdsInitaize = true;
+            }
+            else if (this.rewardBasedVideo == null)
+            {
+                // A failed load cleared it; the handlers are still on the shared instance.
+                this.rewardBasedVideo = RewardBasedVideoAd.Instance;
+                this.rewardBasedVideo.LoadAd(this.CreateAdRequest(), this.rewardBasedVideoID);
+            }
             if (PlayerPrefs.GetInt("AdsRemoved") != 1)
             {
-                if (!IsAdsInitaize)
+                // Null at first, after a failed load and after DestroyAds.
+                if (interstitial == null)
                 {
-                    // Exceptions from SDK startup are swallowed so the full-screen requests below
-                    // still run.
-                    try
-                    {
-                        InitUnityAds();
-                        MobileAds.Initialize(appID);
-                    }
-                    catch (System.Exception e)
-                    {
-                    }
                     RequestInterstitial();
-                    RequestRewardBasedVideo();
-                    // Set even if initialization threw, so init and these requests are not
-                    // attempted again.
-                    IsAdsInitaize = true;
                 }
 
                 // RequestBanner builds a view only when none exists, so a banner still loading is
@@ -141,8 +151,8 @@ public class GoogleMobileAdsManager : MonoBehaviour
     }
     #region SMALL BANNER ADMOB
     /// <summary>
-    /// DestroySmallBanner nulls the view, which lets a later connectivity check build a new one
-    /// here.
+    /// DestroySmallBanner and a failed first load null the view, which lets a later connectivity
+    /// check build a new one here.
     /// </summary>
     private void RequestBanner()
     {
@@ -226,6 +236,11 @@ public class GoogleMobileAdsManager : MonoBehaviour
 
     public void HandleAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
+        if (!SmallBannerOnceLoaded)
+        {
+            smallbannerView.Destroy();
+            smallbannerView = null;
+        }
     }
 
     public void HandleAdOpened(object sender, EventArgs args)
@@ -244,8 +259,8 @@ public class GoogleMobileAdsManager : MonoBehaviour
     {
         try
         {
-            // Same once-only rule as the small banner. DestroyLargeBanner nulls the view to allow
-            // a new request.
+            // Same once-only rule as the small banner. DestroyLargeBanner and a failed first load
+            // null the view to allow a new request.
             if (largebannerView == null)
             {
 
@@ -322,6 +337,11 @@ public class GoogleMobileAdsManager : MonoBehaviour
 
     public void HandleLargeBannerAdFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
+        if (!LargeBannerOnceLoaded)
+        {
+            largebannerView.Destroy();
+            largebannerView = null;
+        }
     }
 
     public void HandleLargeBannerAdOpened(object sender, EventArgs args)
@@ -338,8 +358,8 @@ public class GoogleMobileAdsManager : MonoBehaviour
     #endregion
     #region ADMOB INTERSTITIAL
     /// <summary>
-    /// Called only from the once-only init block. After DestroyAds clears the interstitial, nothing
-    /// here requests a new one.
+    /// Called from the connectivity check while no interstitial exists, and when one closes, as
+    /// each interstitial shows only once.
     /// </summary>
     private void RequestInterstitial()
     {
@@ -390,6 +410,8 @@ public class GoogleMobileAdsManager : MonoBehaviour
 
     public void HandleInterstitialFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
+        interstitial.Destroy();
+        interstitial = null;
     }
 
     public void HandleInterstitialOpened(object sender, EventArgs args)
@@ -398,6 +420,8 @@ public class GoogleMobileAdsManager : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, EventArgs args)
     {
+        interstitial.Destroy();
+        RequestInterstitial();
     }
 
     public void HandleInterstitialLeftApplication(object sender, EventArgs args)
@@ -443,6 +467,7 @@ public class GoogleMobileAdsManager : MonoBehaviour
     }
     public void HandleRewardBasedVideoFailedToLoad(object sender, AdFailedToLoadEventArgs args)
     {
+        this.rewardBasedVideo = null;
     }
 
     public void HandleRewardBasedVideoOpened(object sender, EventArgs args)
@@ -455,6 +480,8 @@ public class GoogleMobileAdsManager : MonoBehaviour
 
     public void HandleRewardBasedVideoClosed(object sender, EventArgs args)
     {
+        // A loaded video plays once, so the next one is loaded now.
+        this.rewardBasedVideo.LoadAd(this.CreateAdRequest(), this.rewardBasedVideoID);
     }
 
     /// <summary>
@@ -552,14 +579,14 @@ public class GoogleMobileAdsManager : MonoBehaviour
         ShowUnityVideoAd();
     }
     /// <summary>
-    /// Prefers a ready Unity ad and falls back to the AdMob interstitial, which applies its own
-    /// checks.
+    /// Prefers a ready Unity ad unless AdsRemoved is 1, and falls back to the AdMob interstitial,
+    /// which applies its own checks.
     /// </summary>
     public void Show_Unity_Admob()
     {
         if (!AdsDestroyed)
         {
-            if (UnityEngine.Advertisements.Advertisement.IsReady())
+            if (UnityEngine.Advertisements.Advertisement.IsReady() && PlayerPrefs.GetInt("AdsRemoved") != 1)
             {
                 UnityEngine.Advertisements.Advertisement.Show();
             }
